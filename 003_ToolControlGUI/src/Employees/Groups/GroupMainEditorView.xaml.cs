@@ -1,0 +1,33 @@
+using Common;
+using GuiShared.Constants;
+using GuiShared.Controllers;
+using System.Media;
+using ToolControlGUI.EmployeeClient;
+using ToolControlGUI.Locations;
+using GuiShared.GuiUpdaters;
+using ToolControlSystem.LocalizedText;
+using ToolControlOperations.EnumTranslation;
+using ToolControlSystem.Wcf;
+using ToolControlSystem.DisplayClasses;
+using ToolControlSystem.Enums;
+using System.Windows;
+using System.Windows.Controls;
+using ToolControlSystem.Interfaces;
+using GuiShared.Events;
+
+namespace ToolControlGUI.Employees.Groups
+{
+	/// <summary>
+	/// Interaction logic for GroupMainEditorView.xaml
+	/// </summary>
+  public partial class GroupMainEditorView 
+	{
+		/// <summary>
+		/// The view holds no logic; the tabs bind to the child editors of GroupMainEditorVM.
+		/// </summary>
+		public GroupMainEditorView()
+		{
+			this.InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Device.Gpio;
+using System.Device.I2c;
+using System.Device.Spi;
+
+namespace ToolControlHardware
+{
+    internal class HwTest
+    {
+        internal HwTest()
+        {
+            // Bus 1, chip select 1. Mode 3 idles the clock high and samples data on the rising
+            // edge.
+            SpiDevice spiDevice = SpiDevice.Create(new SpiConnectionSettings(1, 1)
+            {
+                ClockFrequency = 6250000, // 6.25MHz
+                Mode = SpiMode.Mode3
+            });
+            spiDevice.Read(new Span<byte>(new byte[1]));
+            spiDevice.Write(new ReadOnlySpan<byte>(new byte[1]));
+            // Clocks out one zero byte while reading one byte back in the same transfer.
+            spiDevice.TransferFullDuplex(new ReadOnlySpan<byte>(new byte[1]), new Span<byte>(new byte[1]));
+
+            var connectionSettings = new I2cConnectionSettings(1, 0x0A);
+            I2cDevice i2cDevice = I2cBus.Create(1).CreateDevice(0x0A);
+            i2cDevice.Write(new ReadOnlySpan<byte>(new byte[1]));
+            i2cDevice.Read(new Span<byte>(new byte[1]));
+            // Writes one byte, then reads one byte without releasing the bus in between.
+            i2cDevice.WriteRead(new ReadOnlySpan<byte>(new byte[1]), new Span<byte>(new byte[1]));
+
+            GpioController gpioController = new GpioController();
+            GpioPin pin = gpioController.OpenPin(1);
+            // Drives pin 1 high.
+            pin.Write(PinValue.High);
+
+            pin.ValueChanged += new PinChangeEventHandler(OnPinValueChanged);
+            pin.SetPinMode(PinMode.Output);
+        }
+
+        private void OnPinValueChanged(object sender, PinValueChangedEventArgs pinValueChangedEventArgs)
+        {
+        }
+    }
+}
