@@ -1,4 +1,4 @@
-namespace ToolControlSystem.DisplayClasses
+namespace ToolControlSystem.MassEdit
 {
     /// <summary>
     /// Immutable identifier for one mass-edit item; all three values are fixed at construction and

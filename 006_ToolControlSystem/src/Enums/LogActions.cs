@@ -1,0 +1,13 @@
+namespace ToolControlSystem.Enums
+{
+    /// <summary>
+    /// What an event log entry records.
+    /// </summary>
+    public enum LogActions
+    {
+        BatteryAdded,
+        BatteryDeleted,
+        MasterToolCertificationAdded,
+        MasterToolCertificationDeleted
+    }
+}
