@@ -1422,7 +1422,7 @@ namespace ToolControlSystem.LocalizedText {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;html&gt;Your license file{0} will expire soon for {1}.&lt;br/&gt;Date(s) Expiring: {4}.&lt;/html&gt;.
+        ///   Looks up a localized string similar to Your license will expire in {0} days..
         /// </summary>
         public static string LicenseExpirationWarning {
             get {
@@ -1431,7 +1431,7 @@ namespace ToolControlSystem.LocalizedText {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to &lt;html&gt;Your license file has expired for &lt;strong&gt;{1}&lt;/strong&gt;.&lt;/html&gt;.
+        ///   Looks up a localized string similar to Your license has expired..
         /// </summary>
         public static string LicenseExpired {
             get {

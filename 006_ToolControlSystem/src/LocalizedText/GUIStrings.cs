@@ -34,5 +34,20 @@ namespace ToolControlSystem.LocalizedText
             get => resourceCulture;
             set => resourceCulture = value;
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Please contact your system administrator.
+        /// </summary>
+        public static string ContactSystemAdministrator => ResourceManager.GetString("ContactSystemAdministrator", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to The demo license for this program has expired.
+        /// </summary>
+        public static string DemoExpired => ResourceManager.GetString("DemoExpired", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to This program is not licensed.
+        /// </summary>
+        public static string Unlicensed => ResourceManager.GetString("Unlicensed", resourceCulture);
     }
 }

@@ -1,0 +1,23 @@
+// STAND-IN: the program's service is a server these machines lack. This class takes its place over
+// the program's own database (the same file in a run) and writes through the project's Db classes.
+// Its licence request always refuses.
+using ToolControlSystem;
+using ToolControlSystem.Interfaces;
+
+namespace Stubs
+{
+    public class ServiceStandIn : IToolControlService
+    {
+        private readonly string mConnectionString;
+
+        public ServiceStandIn(string connectionString)
+        {
+            mConnectionString = connectionString;
+        }
+
+        /// <summary>
+        /// Refuses: there is no licence server here, so no program type is licensed.
+        /// </summary>
+        public LicenseInfo GetLicense(GuiTypes guiType) => null;
+    }
+}
