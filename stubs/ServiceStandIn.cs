@@ -1,8 +1,12 @@
 // STAND-IN: the program's service is a server these machines lack. This class takes its place over
 // the program's own database (the same file in a run) and writes through the project's Db classes.
 // Its licence request always refuses.
+using System.Data.Common;
+using Database;
+using Database.Update;
 using ToolControlSystem;
 using ToolControlSystem.Interfaces;
+using ToolControlSystem.Wcf;
 
 namespace Stubs
 {
@@ -19,5 +23,14 @@ namespace Stubs
         /// Refuses: there is no licence server here, so no program type is licensed.
         /// </summary>
         public LicenseInfo GetLicense(GuiTypes guiType) => null;
+
+        public void UpdateNotification(WcfNotificationUpdate update)
+        {
+            using (DbConnection conn = DalFactory.GetDbConnection(mConnectionString))
+            {
+                conn.Open();
+                new NotificationsDb(conn, true).Update(update);
+            }
+        }
     }
 }

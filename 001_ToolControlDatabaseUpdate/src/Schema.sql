@@ -54,7 +54,6 @@ CREATE TABLE IF NOT EXISTS GroupsLocationsProfiles (
 -- One notification per source location and destination (an employee or a group); the events are
 -- comma-separated ToolStatuses values.
 CREATE TABLE IF NOT EXISTS Notifications (
-    Id INTEGER PRIMARY KEY,
     SourceLocationId INTEGER NOT NULL REFERENCES Locations (Id),
     DestEmployeeId INTEGER NULL REFERENCES Employees (Id),
     DestGroupId INTEGER NULL REFERENCES Groups (Id),

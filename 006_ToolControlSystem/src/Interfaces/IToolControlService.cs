@@ -1,3 +1,5 @@
+using ToolControlSystem.Wcf;
+
 namespace ToolControlSystem.Interfaces
 {
     /// <summary>
@@ -9,5 +11,11 @@ namespace ToolControlSystem.Interfaces
         /// The licence for this kind of program; null when the service grants none.
         /// </summary>
         LicenseInfo GetLicense(GuiTypes guiType);
+
+        /// <summary>
+        /// Stores the notification in place of the one for the same source and destination, or
+        /// removes that one when Delete is set.
+        /// </summary>
+        void UpdateNotification(WcfNotificationUpdate update);
     }
 }

@@ -49,5 +49,25 @@ namespace ToolControlSystem.LocalizedText
         ///   Looks up a localized string similar to This program is not licensed.
         /// </summary>
         public static string Unlicensed => ResourceManager.GetString("Unlicensed", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to A notification for this source and destination already exists. Do you want to edit it?
+        /// </summary>
+        public static string ExistingNotification => ResourceManager.GetString("ExistingNotification", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to The notification was saved.
+        /// </summary>
+        public static string NotificationAddedSuccessfully => ResourceManager.GetString("NotificationAddedSuccessfully", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to The notification was deleted.
+        /// </summary>
+        public static string SubscriptionDeleted => ResourceManager.GetString("SubscriptionDeleted", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to Text notifications are being retired: a text notification you remove may not be created again. Do you want to continue?
+        /// </summary>
+        public static string TextNotificationSunsetWarning => ResourceManager.GetString("TextNotificationSunsetWarning", resourceCulture);
     }
 }
