@@ -1,6 +1,7 @@
 // STAND-IN: the program's service is a server these machines lack. This class takes its place over
 // the program's own database (the same file in a run) and writes through the project's Db classes.
 // Its licence request always refuses.
+using System.Collections.Generic;
 using System.Data.Common;
 using Database;
 using Database.Update;
@@ -26,11 +27,33 @@ namespace Stubs
 
         public void UpdateNotification(WcfNotificationUpdate update)
         {
-            using (DbConnection conn = DalFactory.GetDbConnection(mConnectionString))
+            using (DbConnection conn = Open())
             {
-                conn.Open();
                 new NotificationsDb(conn, true).Update(update);
             }
+        }
+
+        public int UpdateGroup(WcfGroupUpdate update)
+        {
+            using (DbConnection conn = Open())
+            {
+                return new GroupsDb(conn).Update(update);
+            }
+        }
+
+        public List<WcfAttachmentInfo> GetAttachmentList(WcfAttachmentInfoTransferRequest request)
+        {
+            using (DbConnection conn = Open())
+            {
+                return new AttachmentsDb(conn).GetList(request);
+            }
+        }
+
+        private DbConnection Open()
+        {
+            DbConnection conn = DalFactory.GetDbConnection(mConnectionString);
+            conn.Open();
+            return conn;
         }
     }
 }

@@ -41,7 +41,8 @@ namespace ToolControl.Tests
         /// Test data beside the schema's root (1), administrator (1) and administrator profile (1):
         /// Plant A (2) and Plant B (3) under the root, locker A1 (4, a device) under Plant A; Dana (2)
         /// holds Notifier (2: NotificationCreateOrEdit) at Plant A, Eli (3) is in Night shift (1, home
-        /// Plant A), which holds Supervisor (3: Modify, MoveChild) at Plant B.
+        /// Plant A), which holds Supervisor (3: Modify, MoveChild) at Plant B. The administrator's
+        /// profile may give all three.
         /// </summary>
         public const string SEED = @"
 INSERT INTO Locations (Id, ParentId, Name, LocationType) VALUES (2, 1, 'Plant A', 0), (3, 1, 'Plant B', 0), (4, 2, 'Locker A1', 1);
@@ -51,7 +52,8 @@ INSERT INTO ProfilePermissions (ProfileId, Permission) VALUES (2, 4), (3, 1), (3
 INSERT INTO EmployeesLocationsProfiles (EmployeeId, LocationId, ProfileId) VALUES (2, 2, 2);
 INSERT INTO Groups (Id, Name, HomeLocationId, Deactivated) VALUES (1, 'Night shift', 2, 0);
 INSERT INTO EmployeesGroups (EmployeeId, GroupId) VALUES (3, 1);
-INSERT INTO GroupsLocationsProfiles (GroupId, LocationId, ProfileId) VALUES (1, 3, 3);";
+INSERT INTO GroupsLocationsProfiles (GroupId, LocationId, ProfileId) VALUES (1, 3, 3);
+INSERT INTO ProfilesGranting (ProfileId, GrantableProfileId) VALUES (1, 2), (1, 3);";
 
         public TestProgram()
         {
@@ -73,6 +75,16 @@ INSERT INTO GroupsLocationsProfiles (GroupId, LocationId, ProfileId) VALUES (1, 
             {
                 SynchronizationContext.SetSynchronizationContext(testThread);
             }
+        }
+
+        /// <summary>
+        /// Runs what the UI thread has been handed, as the program's dispatcher would.
+        /// </summary>
+        public void RunUiThread()
+        {
+            var posted = new List<SendOrPostCallback>(UiThread.Posted);
+            UiThread.Posted.Clear();
+            posted.ForEach(d => d(null));
         }
 
         public void Execute(string sql, object args = null)

@@ -14,7 +14,10 @@ namespace ToolControlSystem.Enums
         NotificationsVMOnEditNotificationConfirm,
         NotificationsVMDeleteNotificationCommandExecute,
         NotificationsVMOnEditNotificationConfirmGroups,
-        NotificationsVMDeleteNotificationCommandExecuteGroups
+        NotificationsVMDeleteNotificationCommandExecuteGroups,
+        MainEditorVMSave,
+        MainEditorVMNew,
+        MainEditorVMDeleteOrRestore
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ToolControlSystem.Wcf;
 
 namespace ToolControlSystem.Interfaces
@@ -17,5 +18,13 @@ namespace ToolControlSystem.Interfaces
         /// removes that one when Delete is set.
         /// </summary>
         void UpdateNotification(WcfNotificationUpdate update);
+
+        /// <summary>
+        /// Stores the group (a new one when its Id is -1) with the location profiles and members the
+        /// update carries; returns the group's id.
+        /// </summary>
+        int UpdateGroup(WcfGroupUpdate update);
+
+        List<WcfAttachmentInfo> GetAttachmentList(WcfAttachmentInfoTransferRequest request);
     }
 }

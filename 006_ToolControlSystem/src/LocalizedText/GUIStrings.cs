@@ -69,5 +69,20 @@ namespace ToolControlSystem.LocalizedText
         ///   Looks up a localized string similar to Text notifications are being retired: a text notification you remove may not be created again. Do you want to continue?
         /// </summary>
         public static string TextNotificationSunsetWarning => ResourceManager.GetString("TextNotificationSunsetWarning", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to Employee
+        /// </summary>
+        public static string Employee => ResourceManager.GetString("Employee", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to Select the home location
+        /// </summary>
+        public static string SelectHomeLocation => ResourceManager.GetString("SelectHomeLocation", resourceCulture);
+
+        /// <summary>
+        ///   Looks up a localized string similar to The data was changed elsewhere while you were editing; your changes here are discarded and the data is reloaded.
+        /// </summary>
+        public static string UpdateWhileEditingLoseChanges => ResourceManager.GetString("UpdateWhileEditingLoseChanges", resourceCulture);
     }
 }

@@ -1,7 +1,6 @@
 using Common;
 using Common.EventAggregator.Events;
 using Database.Update;
-using GuiShared.Controllers;
 using GuiShared.Events;
 using ToolControlSystem.Interfaces;
 using ToolControlSystem.LocalizedText;

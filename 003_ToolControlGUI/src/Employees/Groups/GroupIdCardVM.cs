@@ -1,9 +1,7 @@
 using GuiShared;
-using ToolControlSystem.Controllers;
 using ToolControlSystem.DisplayClasses;
 using ToolControlSystem.LocalizedText;
 using ToolControlSystem.Wcf;
-using ToolControlGUI.EmployeeClient;
 using Database;
 using Database.Getters;
 using System.Data.Common;

@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Common;
 using Database;
 using Database.DisplayClasses;
-using Database.Enums;
 using Database.Getters;
 using Database.Update;
 using GuiShared;

@@ -1,15 +1,11 @@
 using Common;
+using Common.EventAggregator.Events;
 using Database.Update;
 using GuiShared;
-using GuiShared.Constants;
-using GuiShared.DisplayParameters;
-using GuiShared.DisplayParameters.Details;
 using GuiShared.Events;
 using GuiShared.GuiUpdaters;
 using GuiShared.ViewModels;
-using ToolControlGUI.EmployeeClient;
 using ToolControlGUI.Locations;
-using ToolControlGUI.Sessions;
 using ToolControlOperations;
 using ToolControlSystem.Enums;
 using ToolControlSystem.Interfaces;

@@ -1,12 +1,8 @@
 using Common;
-using GuiShared.Constants;
-using GuiShared.Controllers;
 using System.Media;
-using ToolControlGUI.EmployeeClient;
 using ToolControlGUI.Locations;
 using GuiShared.GuiUpdaters;
 using ToolControlSystem.LocalizedText;
-using ToolControlOperations.EnumTranslation;
 using ToolControlSystem.Wcf;
 using ToolControlSystem.DisplayClasses;
 using ToolControlSystem.Enums;
