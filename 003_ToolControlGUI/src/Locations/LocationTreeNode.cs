@@ -33,12 +33,16 @@ namespace ToolControlGUI.Locations
         public static ObservableCollectionRange<LocationTreeNode> BuildEnabledNodeTree<T>(List<T> items) where T : LocationTreeDisplay
         {
             Dictionary<int, LocationTreeNode> nodes = items.ToDictionary(i => i.Id, i => new LocationTreeNode(i));
-            var roots = new ObservableCollectionRange<LocationTreeNode>();
-            roots.AddRange(items.Where(i => !(i.ParentId is int parentId && nodes.ContainsKey(parentId))).Select(i => nodes[i.Id]));
-            foreach (T item in items.Where(i => i.ParentId is int parentId && nodes.ContainsKey(parentId)))
+            var rootNodes = new List<LocationTreeNode>();
+            foreach (T item in items)
             {
-                nodes[item.ParentId.Value].Children.Add(nodes[item.Id]);
+                if (item.ParentId is int parentId && nodes.TryGetValue(parentId, out LocationTreeNode parent))
+                    parent.Children.Add(nodes[item.Id]);
+                else
+                    rootNodes.Add(nodes[item.Id]);
             }
+            var roots = new ObservableCollectionRange<LocationTreeNode>();
+            roots.AddRange(rootNodes);
             return roots;
         }
 
