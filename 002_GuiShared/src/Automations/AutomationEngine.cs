@@ -449,6 +449,10 @@ namespace GuiShared.Automations
                         {
                             toolChange.ToolStatusChanges = toolChange.ToolStatusChanges.Concat(statusUpdates).ToArray();
                         }
+                        else
+                        {
+                            toolChange.ToolStatusChanges = statusUpdates.ToArray();
+                        }
 
                         break;
 

@@ -30,8 +30,7 @@ namespace GuiShared.ServiceInterface
 
         /// <summary>
         /// Builds up timing and error text for the current sync, which is written out at the end of
-        /// SyncWithService. It is never cleared here, so a second sync on the same instance logs
-        /// the earlier text again.
+        /// SyncWithService. Each sync clears it first.
         /// </summary>
         protected StringBuilder mLog = new StringBuilder();
         protected readonly bool mUseServiceDb;
@@ -64,6 +63,7 @@ namespace GuiShared.ServiceInterface
             //Set up other params
             mService = service;
             mDbConnection = dbConnection;
+            mLog.Clear();
             // A new receiver is built for each full sync from the serviceInfo passed in, replacing
             // any receiver created earlier by a single-item request.
             mStreamReceiver = new StreamReceiver(serviceInfo);
@@ -888,7 +888,7 @@ namespace GuiShared.ServiceInterface
         {
             // Any of the three ids may be null, and each one is passed to the service unchanged.
             WcfCustomizationStreamRequest streamRequest = new WcfCustomizationStreamRequest { DataType = DbStreamDataTypes.Customizations, LocationId = locationId , EmployeeId = employeeId, CustomizationId = customId};
-            return StreamDbItems<List<WcfCustomization>>(streamRequest, ConditionLocations.SingleItemToolQuantityService);
+            return StreamDbItems<List<WcfCustomization>>(streamRequest, ConditionLocations.SingleItemCustomizationService);
         }
         public WcfMasterToolData StreamMasterToolData(int masterToolId)
         {
