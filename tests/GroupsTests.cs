@@ -156,6 +156,10 @@ namespace ToolControl.Tests
             Assert.Equal((false, false), (info.CanEditInfo, info.CanChangeHomeLocation));
             info.Group.Name = "C";
             Assert.Equal(2, changed);
+
+            Assert.NotNull(info.HomeLocation);
+            info.CreateNew(99, permissions); // a home location that is not stored
+            Assert.Null(info.HomeLocation);
         }
 
         [Fact]

@@ -172,6 +172,7 @@ namespace ToolControl.Tests
             var warning = Overlay<DialogOverlayVM>();
             Assert.Equal(GUIStrings.TextNotificationSunsetWarning, warning.Message);
             Assert.Single(Stored());
+            vm.SelectedNotification = null; // a list refresh while the warning is open
             warning.Answer(true);
 
             Assert.Equal(GUIStrings.SubscriptionDeleted, Overlay<MessageOverlayVM>().Message);

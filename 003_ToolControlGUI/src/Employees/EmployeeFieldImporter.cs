@@ -88,7 +88,7 @@ namespace ToolControlGUI.Employees
                         if (employee == null)
                         {
                             throw new ToolControlValidationException(ImportExecuteLocation, new List<ValidationError>() { new ValidationError(eId,
-                                ValidationErrorTypes.NotDefined, FieldTypes.CommunicationId, eId.ToString(), $"EmployeeId {eId} not found") });
+                                ValidationErrorTypes.NotDefined, FieldTypes.EmployeeId, eId.ToString(), $"EmployeeId {eId} not found") });
                         }
 
                         var currentEmployee = employee;

@@ -1175,6 +1175,14 @@ namespace ToolControlGUI.Locations
                     }
                     WcfConfigValidator.ValidateInactivityTimeout(inactivityTimeoutRawValue, mSelectedLocationId, ref error);
                     break;
+                case nameof(KeylessEntryInactivityTimeoutText):
+                    if (!int.TryParse(KeylessEntryInactivityTimeoutText, out var keylessEntryInactivityTimeoutRawValue))
+                    {
+                        error = new ValidationError(mSelectedLocationId, ValidationErrorTypes.InvalidEntry, FieldTypes.Timeout_Inactivity, KeylessEntryInactivityTimeoutText);
+                        break;
+                    }
+                    WcfConfigValidator.ValidateInactivityTimeout(keylessEntryInactivityTimeoutRawValue, mSelectedLocationId, ref error);
+                    break;
                 case nameof(DrawerOpenTimeoutText):
                     if (!int.TryParse(DrawerOpenTimeoutText, out var drawerOpenRawValue))
                     {

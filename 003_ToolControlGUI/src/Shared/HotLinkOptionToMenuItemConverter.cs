@@ -126,9 +126,9 @@ public static class HotLinkOptionToMenuItemConverter
                         case HotLinkMenuGroupTypes.MassEdit:
                         case HotLinkMenuGroupTypes.Deliver:
                         case HotLinkMenuGroupTypes.CompleteProcess:
-                            // Only Employee, MasterTool and Tool options can pass for these group
-                            // types. Any other object type, such as PersonalTool, is silently
-                            // dropped here.
+                            // Only Employee, MasterTool, Tool and PersonalTool options can pass
+                            // for these group types. Any other object type is silently dropped
+                            // here.
                             switch (option.ObjectType)
                             {
                                 case HotLinkObjectTypes.Employee:
@@ -146,6 +146,7 @@ public static class HotLinkOptionToMenuItemConverter
 
                                     break;
                                 case HotLinkObjectTypes.Tool:
+                                case HotLinkObjectTypes.PersonalTool:
                                     if (employeePermissions[(int) Permissions.EditTools])
                                     {
                                         authorizedOptions.Add(option);
@@ -596,16 +597,19 @@ public static class HotLinkOptionToMenuItemConverter
 
                             // A single tool is offered for deactivation only if it exists, is
                             // still active, is not in a pocket, and is not ad hoc. With several
-                            // tools, none of these checks are run.
+                            // tools, none of these checks are run. A tool not offered leaves the
+                            // message null, and the master tools and employees are still offered.
                             if (toolToDeactivate is null || toolToDeactivate.Tool.Deactivated ||
                                 toolToDeactivate.Pocket is not null ||
                                 toolToDeactivate.MasterTool.IssueBehavior == IssueBehavior.AdHoc)
                             {
-                                break;
+                                message = null;
                             }
-
-                            message =
-                                $"{GUIStrings.Deactivate} {toolToDeactivate.MasterTool.PartNumber}";
+                            else
+                            {
+                                message =
+                                    $"{GUIStrings.Deactivate} {toolToDeactivate.MasterTool.PartNumber}";
+                            }
                         }
                         else
                         {
@@ -615,11 +619,14 @@ public static class HotLinkOptionToMenuItemConverter
 
                         // The tool entries carry -1 for the second location id, unlike the
                         // clear-status entries, which pass HomeLocationId2.
-                        menu.Add(new HotLinkMenuItemVM(message,
-                            HotLinkMenuGroupTypes.MassEdit,
-                            -1,
-                            toolGroup.Select(tg => new MassEditTarget(tg.Id, tg.HomeLocationId, -1)).ToList(),
-                            true));
+                        if (message is not null)
+                        {
+                            menu.Add(new HotLinkMenuItemVM(message,
+                                HotLinkMenuGroupTypes.MassEdit,
+                                -1,
+                                toolGroup.Select(tg => new MassEditTarget(tg.Id, tg.HomeLocationId, -1)).ToList(),
+                                true));
+                        }
                     }
 
                     var masterToolCnt = masterToolGroup?.Count() ?? 0;
@@ -640,11 +647,13 @@ public static class HotLinkOptionToMenuItemConverter
                             if (masterToolToDeactivate is null || masterToolToDeactivate.Deactivated ||
                                 masterToolToDeactivate.IssueBehavior == IssueBehavior.AdHoc)
                             {
-                                break;
+                                message = null;
                             }
-
-                            message =
-                                $"{GUIStrings.Deactivate} {masterToolToDeactivate.PartNumber}";
+                            else
+                            {
+                                message =
+                                    $"{GUIStrings.Deactivate} {masterToolToDeactivate.PartNumber}";
+                            }
                         }
                         else
                         {
@@ -652,13 +661,16 @@ public static class HotLinkOptionToMenuItemConverter
                                 $"{GUIStrings.Deactivate}: ({masterToolCnt} {GUIStrings.MasterTools})";
                         }
 
-                        menu.Add(new HotLinkMenuItemVM(message,
-                            HotLinkMenuGroupTypes.MassEdit,
-                            -1,
-                            masterToolGroup.Select(tg =>
-                                    new MultiUseMassEditTarget(tg.Id, tg.HomeLocationId, -1, HotLinkObjectTypes.MasterTool))
-                                .Cast<MassEditTarget>().ToList(),
-                            true));
+                        if (message is not null)
+                        {
+                            menu.Add(new HotLinkMenuItemVM(message,
+                                HotLinkMenuGroupTypes.MassEdit,
+                                -1,
+                                masterToolGroup.Select(tg =>
+                                        new MultiUseMassEditTarget(tg.Id, tg.HomeLocationId, -1, HotLinkObjectTypes.MasterTool))
+                                    .Cast<MassEditTarget>().ToList(),
+                                true));
+                        }
                     }
 
                     var employeeCnt = employeeGroup?.Count() ?? 0;
@@ -963,7 +975,7 @@ public static class HotLinkOptionToMenuItemConverter
                                     .GetByPrimaryKey(typeGroup.First().Id);
                                 // For a single tool, the print view model decides whether an entry
                                 // is produced. A null result adds nothing.
-                                var item = MassToolPrintTagsVM.GetHotLinkMenuItem(toolDetails.Tool,
+                                var item = toolDetails is null ? null : MassToolPrintTagsVM.GetHotLinkMenuItem(toolDetails.Tool,
                                     toolDetails.MasterTool);
                                 if (item is not null)
                                 {

@@ -186,6 +186,7 @@ namespace ToolControlGUI.Employees.Groups
       using (DbConnection conn = DalFactory.GetDbConnection(mInfo.DbConnectionString))
       {
         conn.Open();
+        this.HomeLocation = null;
         var home = new WcfLocationGetter(conn).GetByPrimaryKey(group.HomeLocationId);
         if (home != null)
         {

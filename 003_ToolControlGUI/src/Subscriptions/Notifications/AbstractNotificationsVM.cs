@@ -160,20 +160,21 @@ namespace ToolControlGUI.Subscriptions.Notifications
 
         public void DeleteNotificationCommandExecute()
         {
-            // The edit right is checked again when the action runs, because the selection or
-            // rights may change while the dialog is open.
+            // The notification selected now is the one deleted, even if a list refresh changes the
+            // selection while the dialog is open. Its edit right is checked again when the action runs.
+            var selectedNotification = SelectedNotification;
             void OnConfirmDeleteNotification(bool confirmDelete)
             {
                 if (confirmDelete == true)
                 {
                     GuiShared.ExceptionHelper.ExceptionDisplayHandler(ConditionLocation_DeleteNotificationCommandExecute, mInfo, () =>
                     {
-                        if (!SelectedNotification.CanEdit)
+                        if (!selectedNotification.CanEdit)
                         {
                             return;
                         }
 
-                        var notification = SelectedNotification.OriginalNotification;
+                        var notification = selectedNotification.OriginalNotification;
                         notification.Delete = true;
 
                         new GuiShared.GuiUpdaters.NotificationGuiUpdater(notification).SendUpdateToService(mInfo);
