@@ -11,7 +11,7 @@ namespace ToolControlHardware
         {
             // Bus 1, chip select 1. Mode 3 idles the clock high and samples data on the rising
             // edge.
-            SpiDevice spiDevice = SpiDevice.Create(new SpiConnectionSettings(1, 1)
+            using SpiDevice spiDevice = SpiDevice.Create(new SpiConnectionSettings(1, 1)
             {
                 ClockFrequency = 6250000, // 6.25MHz
                 Mode = SpiMode.Mode3
@@ -22,15 +22,17 @@ namespace ToolControlHardware
             spiDevice.TransferFullDuplex(new ReadOnlySpan<byte>(new byte[1]), new Span<byte>(new byte[1]));
 
             var connectionSettings = new I2cConnectionSettings(1, 0x0A);
-            I2cDevice i2cDevice = I2cBus.Create(1).CreateDevice(0x0A);
+            using I2cBus i2cBus = I2cBus.Create(1);
+            using I2cDevice i2cDevice = i2cBus.CreateDevice(0x0A);
             i2cDevice.Write(new ReadOnlySpan<byte>(new byte[1]));
             i2cDevice.Read(new Span<byte>(new byte[1]));
             // Writes one byte, then reads one byte without releasing the bus in between.
             i2cDevice.WriteRead(new ReadOnlySpan<byte>(new byte[1]), new Span<byte>(new byte[1]));
 
-            GpioController gpioController = new GpioController();
-            GpioPin pin = gpioController.OpenPin(1);
-            // Drives pin 1 high.
+            // The controller closes the pin when it is disposed at the end of this constructor.
+            using GpioController gpioController = new GpioController();
+            // Opened as an output, so the write drives pin 1 high.
+            GpioPin pin = gpioController.OpenPin(1, PinMode.Output);
             pin.Write(PinValue.High);
 
             pin.ValueChanged += new PinChangeEventHandler(OnPinValueChanged);
