@@ -37,7 +37,7 @@ namespace ToolControl.Database.Update
         /// The static lock serialises every use, because all instances share the same fixed temp
         /// table names on whatever connection is passed; two overlapping instances would collide on
         /// create and drop. The tables live only for the duration of the action and are dropped on
-        /// dispose even if the action throws.
+        /// dispose even if the action, or creating them, throws.
         /// </summary>
         public static void ExecuteAction(DbConnection dbConnection, int filterLocationId,
             Action<BaseIssuedToolTempDb> theAction)
@@ -54,7 +54,17 @@ namespace ToolControl.Database.Update
         protected BaseIssuedToolTempDb(DbConnection dbConnection, int filterLocationId)
         {
             mDbConnection = dbConnection;
-            CreateTempTables(filterLocationId);
+            try
+            {
+                CreateTempTables(filterLocationId);
+            }
+            catch
+            {
+                // The using in ExecuteAction never gets this instance, so the tables already
+                // created are dropped here.
+                Dispose();
+                throw;
+            }
         }
 
         /// <summary>
