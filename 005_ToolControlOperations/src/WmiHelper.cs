@@ -15,8 +15,9 @@ public static class WmiHelper
         public static string RunQuery(string tableName, string methodName, string filter = null, string selects = "*", bool logProblems = true)
         {
             // Filter is appended as given, so it must carry its own WHERE keyword.
-            var mgtQuery = new ManagementObjectSearcher("Select " + selects + " from Win32_" + tableName + " " + filter);
-            foreach (ManagementObject tableObj in mgtQuery.Get())
+            using var mgtQuery = new ManagementObjectSearcher("Select " + selects + " from Win32_" + tableName + " " + filter);
+            using var results = mgtQuery.Get();
+            foreach (ManagementObject tableObj in results)
             {
                 try
                 {
@@ -38,9 +39,10 @@ public static class WmiHelper
             ManagementScope ms = new ManagementScope("\\\\" + remoteMachineName + "\\root\\CIMV2");
             ms.Connect();
             ObjectQuery query = new ObjectQuery("SELECT " + selects+ " FROM Win32_" + tableName + " " + filter);
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher(ms, query);
+            using ManagementObjectSearcher searcher = new ManagementObjectSearcher(ms, query);
             List<ManagementObject> returner = new List<ManagementObject>();
-            foreach (ManagementObject queryObj in searcher.Get())
+            using ManagementObjectCollection results = searcher.Get();
+            foreach (ManagementObject queryObj in results)
             {
                 returner.Add(queryObj);
             }
