@@ -93,8 +93,8 @@ public static class HotLinkOptionToMenuItemConverter
                         needsHomeLocationOption.HomeLocationId = new WcfEmployeeGetter(conn).GetByPrimaryKey(ownerId)?.HomeLocationId ?? -1;
                         break;
                     case HotLinkObjectTypes.AdHoc:
-                        // Ad hoc options are always checked against location 1.
-                        needsHomeLocationOption.HomeLocationId = 1;
+                        // Ad hoc options are always checked against the root location.
+                        needsHomeLocationOption.HomeLocationId = ToolControlSystem.EventLog.EventLog.ROOT_LOCATION_ID;
                         break;
                 }
             }
@@ -360,8 +360,7 @@ public static class HotLinkOptionToMenuItemConverter
 
                                     // statusTypes was loaded on the first connection and is reused
                                     // here instead of being fetched again.
-                                    var statusTypes2 = statusTypes;
-                                    var toolDetails = new WcfToolDisplayGetter(conn, info.UserDefinedFieldCache, statusTypes2)
+                                    var toolDetails = new WcfToolDisplayGetter(conn, info.UserDefinedFieldCache, statusTypes)
                                         .GetByPrimaryKey(jumpTarget.Id);
                                     if (toolDetails is not null)
                                     {
@@ -533,14 +532,14 @@ public static class HotLinkOptionToMenuItemConverter
                     // Options are grouped by status type id (SubId), giving one entry per status.
                     // For example, three tools in status type 2 become a single entry named after
                     // that status, followed by "(3)".
-                    foreach (var screenTypeGroup in typeGroup.GroupBy(tg => tg.SubId))
+                    foreach (var statusTypeGroup in typeGroup.GroupBy(tg => tg.SubId))
                     {
                         // First throws if no loaded status type has this id.
                         reportOptions.Add(new HotLinkMenuItemVM(
-                            $"{statusTypes.First(st => st.Id == screenTypeGroup.Key).DisplayName} ({screenTypeGroup.Count().ToString()})",
+                            $"{statusTypes.First(st => st.Id == statusTypeGroup.Key).DisplayName} ({statusTypeGroup.Count().ToString()})",
                             HotLinkMenuGroupTypes.ClearStatus,
-                            screenTypeGroup.Key,
-                            screenTypeGroup.Select(stg => new MassEditTarget(stg.Id, stg.HomeLocationId, stg.HomeLocationId2)).ToList(), 
+                            statusTypeGroup.Key,
+                            statusTypeGroup.Select(stg => new MassEditTarget(stg.Id, stg.HomeLocationId, stg.HomeLocationId2)).ToList(), 
                             true));
                     }
                     
@@ -588,10 +587,9 @@ public static class HotLinkOptionToMenuItemConverter
                             using (var conn = DalFactory.GetDbConnection(info.DbConnectionString))
                             {
                                 conn.Open();
-                                var statusTypes2 = statusTypes;
                                 toolToDeactivate = new WcfToolDisplayGetter(conn,
                                         info.UserDefinedFieldCache,
-                                        statusTypes2)
+                                        statusTypes)
                                     .GetByPrimaryKey(toolGroup.First().Id);
                             }
 
@@ -737,10 +735,9 @@ public static class HotLinkOptionToMenuItemConverter
                         var firstToolHotLinkOption = tools.FirstOrDefault();
                         if (firstToolHotLinkOption is not null)
                         {
-                            var statusTypes2 = statusTypes;
                             toolToLoadForMessaging = new WcfToolDisplayGetter(conn,
                                     info.UserDefinedFieldCache,
-                                    statusTypes2)
+                                    statusTypes)
                                 .GetByPrimaryKey(firstToolHotLinkOption.Id);
                         }
                     }
@@ -832,10 +829,9 @@ public static class HotLinkOptionToMenuItemConverter
                         var firstToolHotLinkOption = tools.FirstOrDefault();
                         if (firstToolHotLinkOption is not null)
                         {
-                            var statusTypes2 = statusTypes;
                             toolToLoadForMessaging = new WcfToolDisplayGetter(conn,
                                     info.UserDefinedFieldCache,
-                                    statusTypes2)
+                                    statusTypes)
                                 .GetByPrimaryKey(firstToolHotLinkOption.Id);
                             // toolStatuses is loaded only when there is at least one tool. The
                             // single-tool branch below is the only place it is read, so it is
@@ -928,9 +924,8 @@ public static class HotLinkOptionToMenuItemConverter
                         using (var conn = DalFactory.GetDbConnection(info.DbConnectionString))
                         {
                             conn.Open();
-                            var statusTypes2 = statusTypes;
                             toolDetails = new WcfToolDisplayGetter(conn, info.UserDefinedFieldCache,
-                                    statusTypes2)
+                                    statusTypes)
                                 .GetByPrimaryKey(typeGroup.First().Id);
                         }
 
@@ -969,9 +964,8 @@ public static class HotLinkOptionToMenuItemConverter
                             using (var conn = DalFactory.GetDbConnection(info.DbConnectionString))
                             {
                                 conn.Open();
-                                var statusTypes2 = statusTypes;
                                 var toolDetails = new WcfToolDisplayGetter(conn, info.UserDefinedFieldCache,
-                                        statusTypes2)
+                                        statusTypes)
                                     .GetByPrimaryKey(typeGroup.First().Id);
                                 // For a single tool, the print view model decides whether an entry
                                 // is produced. A null result adds nothing.
