@@ -21,7 +21,6 @@ namespace ToolControlHardware
             // Clocks out one zero byte while reading one byte back in the same transfer.
             spiDevice.TransferFullDuplex(new ReadOnlySpan<byte>(new byte[1]), new Span<byte>(new byte[1]));
 
-            var connectionSettings = new I2cConnectionSettings(1, 0x0A);
             using I2cBus i2cBus = I2cBus.Create(1);
             using I2cDevice i2cDevice = i2cBus.CreateDevice(0x0A);
             i2cDevice.Write(new ReadOnlySpan<byte>(new byte[1]));
@@ -35,7 +34,7 @@ namespace ToolControlHardware
             GpioPin pin = gpioController.OpenPin(1, PinMode.Output);
             pin.Write(PinValue.High);
 
-            pin.ValueChanged += new PinChangeEventHandler(OnPinValueChanged);
+            pin.ValueChanged += OnPinValueChanged;
             pin.SetPinMode(PinMode.Output);
         }
 

@@ -91,9 +91,7 @@ namespace ToolControlGUI.Employees
                                 ValidationErrorTypes.NotDefined, FieldTypes.EmployeeId, eId.ToString(), $"EmployeeId {eId} not found") });
                         }
 
-                        var currentEmployee = employee;
-
-                        var currentUpdate = new EmployeeFieldMassEditTarget(currentEmployee);
+                        var currentUpdate = new EmployeeFieldMassEditTarget(employee);
                         bool isChanged = false;
                         // Records a change only for a mapped column, where a negative index means
                         // unmapped. Blank-to-blank, for example "" against null, does not count as
@@ -113,14 +111,14 @@ namespace ToolControlGUI.Employees
                                 }
                             }
                         }
-                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.LastName], currentEmployee.LastName, (x) => currentUpdate.LastNameUpdate = x);
-                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.FirstName], currentEmployee.FirstName, (x) => currentUpdate.FirstNameUpdate = x);
-                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.MiddleInitial], currentEmployee.MiddleInitial, (x) => currentUpdate.MiddleInitialUpdate = x);
-                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.Title], currentEmployee.Title, (x) => currentUpdate.TitleUpdate = x);
-                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.CustomerId], currentEmployee.CustomerId, (x) => currentUpdate.CustomerIdUpdate = x);
-                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.UserName], currentEmployee.UserName, (x) => currentUpdate.UserNameUpdate = x);
-                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.Email], currentEmployee.Email, (x) => currentUpdate.EmailUpdate = x);
-                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.Badge], currentEmployee.Badge, (x) => currentUpdate.BadgeUpdate = x);
+                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.LastName], employee.LastName, (x) => currentUpdate.LastNameUpdate = x);
+                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.FirstName], employee.FirstName, (x) => currentUpdate.FirstNameUpdate = x);
+                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.MiddleInitial], employee.MiddleInitial, (x) => currentUpdate.MiddleInitialUpdate = x);
+                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.Title], employee.Title, (x) => currentUpdate.TitleUpdate = x);
+                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.CustomerId], employee.CustomerId, (x) => currentUpdate.CustomerIdUpdate = x);
+                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.UserName], employee.UserName, (x) => currentUpdate.UserNameUpdate = x);
+                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.Email], employee.Email, (x) => currentUpdate.EmailUpdate = x);
+                        TrackUpdate(mappedColumnsDict[EmployeeFieldUpdaterImportMappableFields.Badge], employee.Badge, (x) => currentUpdate.BadgeUpdate = x);
 
                         // Unchanged rows are dropped and are never validated or sent.
                         if (!isChanged) continue;

@@ -43,7 +43,7 @@ namespace ToolControlGUI.Employees.Groups
     {
       // The view is null until the first UpdateCollectionView has run, so a filter refresh before
       // that does nothing.
-      ICollectionView view = this.ProfilePickerView as ICollectionView;
+      ICollectionView view = this.ProfilePickerView;
       if (view == null)
       {
         return;

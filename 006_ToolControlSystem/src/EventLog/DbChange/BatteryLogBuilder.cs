@@ -17,8 +17,7 @@ namespace ToolControlSystem.EventLog.DbChange
         public static WcfEventLog Added(DateTime? eventTime, int? employeeId, string serialnumber,
             int locationId, int parentLocationId)
         {
-
-            var e = new WcfEventLog()
+            return new WcfEventLog()
             {
                 Action = LogActions.BatteryAdded,
                 EventTime = eventTime ?? DateTime.UtcNow,
@@ -28,8 +27,6 @@ namespace ToolControlSystem.EventLog.DbChange
                 ParentSourceID = parentLocationId
 
             };
-            
-            return e;
         }
 
         /// <summary>
@@ -38,8 +35,7 @@ namespace ToolControlSystem.EventLog.DbChange
         public static WcfEventLog Deleted(DateTime? eventTime, int employeeId, string serialnumber,
             int locationId, int parentLocationId)
         {
-
-            var e = new WcfEventLog()
+            return new WcfEventLog()
             {
                 Action = LogActions.BatteryDeleted,
                 EventTime = eventTime ?? DateTime.UtcNow,
@@ -49,10 +45,6 @@ namespace ToolControlSystem.EventLog.DbChange
                 ParentSourceID = parentLocationId
 
             };
-
-            return e;
-
-
         }
     }
 }
