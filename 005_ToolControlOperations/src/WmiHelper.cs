@@ -12,7 +12,7 @@ public static class WmiHelper
         /// Returns the named property of the first row as text; a row whose property throws is
         /// skipped and the next is tried. Null when no row succeeds or none match.
         /// </summary>
-        public static string RunQuery(string tableName, string methodName, string filter = null, string selects = "*", bool logProblems = true)
+        public static string RunQuery(string tableName, string propertyName, string filter = null, string selects = "*", bool logProblems = true)
         {
             // Filter is appended as given, so it must carry its own WHERE keyword.
             using var mgtQuery = new ManagementObjectSearcher("Select " + selects + " from Win32_" + tableName + " " + filter);
@@ -21,7 +21,7 @@ public static class WmiHelper
             {
                 try
                 {
-                    return tableObj[methodName].ToString();
+                    return tableObj[propertyName].ToString();
                 }
                 catch (System.Exception ex)
                 {

@@ -763,29 +763,29 @@ namespace GuiShared.ServiceInterface
             mLog.Append("UpdateUserDefinedColumns ");
             mStopWatch.Restart();
                         
-            List<WcfUserDefinedField> removeMe;
+            List<WcfUserDefinedField> userDefinedFields;
             // With no cache, the column list is read straight from the local table that
             // UserDefinedFieldsSync just filled.
             if (mInfo.UserDefinedFieldCache == null)
             {
                 /*The local db is newly added or this is happening in a silo context that does not wish to track in memory ufd cache
                 * so pull the current set of user defined columns from scratch from the local database and use that to update the necessary tables*/
-                removeMe = new WcfUserDefinedFieldGetter(mDbConnection).GetAll();
+                userDefinedFields = new WcfUserDefinedFieldGetter(mDbConnection).GetAll();
             }
             else
             {
                 //Update if needed
                 mInfo.UserDefinedFieldCache.RefreshCache(mDbConnection);
                 //Retrieve the user defined fields which we may need to add to the databases
-                removeMe = mInfo.UserDefinedFieldCache.GetAllUserDefinedFields(mDbConnection);
+                userDefinedFields = mInfo.UserDefinedFieldCache.GetAllUserDefinedFields(mDbConnection);
             }
             
-            mLog.Append($"Updating db to add {removeMe.Count} user defined columns ");
+            mLog.Append($"Updating db to add {userDefinedFields.Count} user defined columns ");
             //Update user defined columns
             new UserDefinedFieldDb(mDbConnection, mUseServiceDb);
             // AddColumn runs once for each user defined field, so every field in the list gets a
             // column added on the local connection.
-            foreach (WcfUserDefinedField udfField in removeMe)
+            foreach (WcfUserDefinedField udfField in userDefinedFields)
             {
                 udfField.AddColumn(mDbConnection);
             }

@@ -80,11 +80,11 @@ namespace ToolControlGUI.Employees.Groups
       return this.TreeView.SelectMany(v => (v.Location as LocationTreeProfilePicker).Traverse().Where(loc => loc.SelectedProfile.Id != -1).Select(loc => new WcfProfileRelation { TargetID = loc.Id, ProfileID = loc.SelectedProfile.Id })).ToList();
     }
 
-    private void RefreshDisplay(int employeeId)
+    private void RefreshDisplay(int groupId)
     {
-      mSelectedId = employeeId;
+      mSelectedId = groupId;
       this.IsChanged = false;
-      BuildTree(employeeId);
+      BuildTree(groupId);
     }
 
     private void OnSelectionChangedCallback()
