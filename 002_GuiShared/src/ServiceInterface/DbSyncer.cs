@@ -74,95 +74,92 @@ namespace GuiShared.ServiceInterface
             // undo the tables already written.
             try
             {
-                //Event LOG Accept: 26 DbStreamDataTypes.EventLog
+                CustomTextSync();
 
-                CustomTextSync();                                           //Done: Accept: 14 DbStreamDataTypes.CustomText
-
-                // Started Here for default and master tool
-                UserDefinedFieldsSync();                                     //Done: Accept: 65 DbStreamDataTypes.UserDefinedFields
+                UserDefinedFieldsSync();
                 // This must follow UserDefinedFieldsSync and come before any table sync that
                 // writes user defined values, because it adds the extra columns those rows need.
-                UpdateUserDefinedColumns();                                  //Done: Take udf results from step above to update columns
+                UpdateUserDefinedColumns();
                 
-                LocalFileServersSync();                                     //Done: Accept: 31 DbStreamDataTypes.LocalFileServers
-                LocationGenericsSync();                                     //Done: Accept: 32 DbStreamDataTypes.LocationGenerics
-                LocationTemplatesSync();                                    //Done: Accept: 38 DbStreamDataTypes.LocationTemplates
-                LocationTemplatesGenericsSync();                            //Done: Accept: 39 DbStreamDataTypes.LocationTemplatesGenerics
-                ProfilesSync();                                             //Done: Accept: 51 DbStreamDataTypes.Profiles
-                ProfilesGrantingSync();                                     //Done: Accept: 52 DbStreamDataTypes.ProfilesGranting
-                ShiftsSync();                                               //Done: Accept: 56 DbStreamDataTypes.Shifts
-                MaintenanceTypesSync();                                     //Done: Accept: 40 DbStreamDataTypes.MaintenanceTypes
-                StatusTypesSync();                                          //Done: Accept: 57 DbStreamDataTypes.StatusTypes
-                CertificationsSync();                                       //Done: Accept: 10 DbStreamDataTypes.Certifications
-                UnitsSync();                                                //Done: Accept: 64 DbStreamDataTypes.Units
-                VerificationsSync();                                        //Done: Accept: 66 DbStreamDataTypes.Verifications
-                LocationsSync();                                            //Done: Accept: 33 DbStreamDataTypes.Locations
-                ConfigurationsSync();                                       //Done: Accept: 12 DbStreamDataTypes.Configurations   
-                GroupsSync();                                               //Done: Accept: 27 DbStreamDataTypes.Groups
-                LocationsTreeSync();                                        //Done: Accept: 37 DbStreamDataTypes.LocationsTree
-                LocationsFavoritesSync();                                   //Done: Accept: 36 DbStreamDataTypes.LocationFavorites
+                LocalFileServersSync();
+                LocationGenericsSync();
+                LocationTemplatesSync();
+                LocationTemplatesGenericsSync();
+                ProfilesSync();
+                ProfilesGrantingSync();
+                ShiftsSync();
+                MaintenanceTypesSync();
+                StatusTypesSync();
+                CertificationsSync();
+                UnitsSync();
+                VerificationsSync();
+                LocationsSync();
+                ConfigurationsSync();
+                GroupsSync();
+                LocationsTreeSync();
+                LocationsFavoritesSync();
                 // Master tools are written using the user defined field cache, which
                 // UpdateUserDefinedColumns refreshed earlier in this sequence.
-                MasterToolsSync();                                          //Done: Accept: 42 DbStreamDataTypes.MasterTools
-                MasterToolsDataSync();                                      //Done: Accept: 43 DbStreamDataTypes.MasterToolsData
-                MasterToolParentChildsSync();                               //Done: Accept: 44 DbStreamDataTypes.MasterToolParentChilds
-                MasterToolsCertificationsSync();                            //Done: Accept: 45 DbStreamDataTypes.MasterToolsCertifications
-                DefaultToolsSync();                                         //Done: Accept: 15 DbStreamDataTypes.DefaultTools
-                MasterMaintenancesSync();                                   //Done: Accept: 41 DbStreamDataTypes.MasterMaintenances
-                EmployeesSync();                                            //Done: Accept: 20 DbStreamDataTypes.Employees
-                EmployeeCertificationsSync();                               //Done: Accept: 19 DbStreamDataTypes.EmployeeCertifications
-                EmployeePinsSync();                                         //Done: Accept: 22 DbStreamDataTypes.EmployeePins
-                BatteriesSync();                                            //Done: Accept: 7 DbStreamDataTypes.Batteries
-                ROIsSync();                                                 //UNUSED: Accept: 50 DbStreamDataTypes.Rois
+                MasterToolsSync();
+                MasterToolsDataSync();
+                MasterToolParentChildsSync();
+                MasterToolsCertificationsSync();
+                DefaultToolsSync();
+                MasterMaintenancesSync();
+                EmployeesSync();
+                EmployeeCertificationsSync();
+                EmployeePinsSync();
+                BatteriesSync();
+                ROIsSync();
 
                 //No Skin depth messages
-                PocketsSync();                                              //Done: Accept: 49 DbStreamDataTypes.Pockets
+                PocketsSync();
                 PocketSignaturesSync();
                 DrawerDataSync();
-                PalletsSync();                                              //Done: Accept: 47 DbStreamDataTypes.Pallets
+                PalletsSync();
                 
                 // Tools come after pockets, pallets, master tools and locations, which their rows
                 // refer to. Parent-child links and status follow the tools they reference.
-                ToolsSync();                                                //Done: Accept: 59 DbStreamDataTypes.Tools
-                ToolParentChildsSync();                                     //Done: Accept: 60 DbStreamDataTypes.ToolParentChilds
-                ToolStatusSync();                                           //Done: Accept: 62 DbStreamDataTypes.ToolStatus
+                ToolsSync();
+                ToolParentChildsSync();
+                ToolStatusSync();
                 
                 //This is what sets the EmployeeInterface current_employee_1_2
-                IssuedToolsSync();                                          //Done: Accept: 29 DbStreamDataTypes.IssuedTools
-                NotificationsSync();                                        //Done: Accept: 46 DbStreamDataTypes.Notifications
-                ReportsSync();                                              //Done: Accept: 54 DbStreamDataTypes.Reports
-                ScheduledReportsSync();                                     //Done: Accept: 55 DbStreamDataTypes.ScheduledReports
-                ToolMaintenancesSync();                                     //Done: Accept: 58 DbStreamDataTypes.ToolMaintenances            
+                IssuedToolsSync();
+                NotificationsSync();
+                ReportsSync();
+                ScheduledReportsSync();
+                ToolMaintenancesSync();
                 
                 //This one is special just pull the one time config to write to local database
-                ServiceParametersSync();                                    //Done: Accept: 48 DbStreamDataTypes.ServiceParameters
+                ServiceParametersSync();
 
-                DevicesSync();                                              //Done: Accept: 17 DbStreamDataTypes.Devices
-                EmployeeLocationProfilesSync();                             //Done: Accept: 25 DbStreamDataTypes.EmployeeLocationProfiles
-                EmployeesGroupsSync();                                      //Done: Accept: 24 DbStreamDataTypes.EmployeesGroups
-                EmployeeLocationContactsSync();                             //Done: Accept: 34 DbStreamDataTypes.LocationsContacts
-                GroupsLocationsProfilesSync();                              //Done: Accept: 28 DbStreamDataTypes.GroupsLocationsProfiles
+                DevicesSync();
+                EmployeeLocationProfilesSync();
+                EmployeesGroupsSync();
+                EmployeeLocationContactsSync();
+                GroupsLocationsProfilesSync();
 
-                AuditTypesSync();                                           //Done: Accept: 2 DbStreamDataTypes.AuditTypes
-                AuditTypesLocationsSync();                                  //Done: Accept: 3 DbStreamDataTypes.AuditTypesLocations
-                AuditTypesMaintenanceTypesSync();                           //Done: Accept: 5 DbStreamDataTypes.AuditMaintenanceTypes
-                AuditTypesStatusTypesSync();                                //Done: Accept: 4 DbStreamDataTypes.AuditTypesStatusTypes
+                AuditTypesSync();
+                AuditTypesLocationsSync();
+                AuditTypesMaintenanceTypesSync();
+                AuditTypesStatusTypesSync();
 
-                DeviceParameterSync();                                      //Done: Accept: 16 DbStreamDataTypes.DeviceParameters
+                DeviceParameterSync();
 
-                CustomizationSync();                                        //Done: Accept: 13 DbStreamDataTypes.Customizations
-                CompartmentsSync();                                         //Done: Accept: 11 DbStreamDataTypes.Compartments
+                CustomizationSync();
+                CompartmentsSync();
 
-                WorkOrderWhiteListSync();                                   //Done: Accept: 70 DbStreamDataTypes.WorkOrderWhiteList
+                WorkOrderWhiteListSync();
 
-                AssignedToolsSync();                                        //Done: Accept: 1 DbStreamDataTypes.AssignedTools
+                AssignedToolsSync();
 
-                CategoriesSync();                                           //Done: Accept: 8 DbStreamDataTypes.Categories
-                Categories_MasterToolsSync();                               //Done: Accept: 9 DbStreamDataTypes.CategoriesMasterTools
+                CategoriesSync();
+                Categories_MasterToolsSync();
 
-                AutomationsSync();                                          //Done: Accept: 6 DbStreamDataTypes.Automations
+                AutomationsSync();
 
-                IssueRulesSync();                                           //Done: Accept: 30 DbStreamDataTypes.IssueRules
+                IssueRulesSync();
                 
                 //Refresh the ufd cache to the newly refreshed user defined fields (if not a null cache)
                 mInfo.UserDefinedFieldCache?.RefreshCache(mDbConnection);
