@@ -14,11 +14,11 @@ namespace ToolControlGUI.Employees
     /// <summary>
     /// Mass deactivation of the employees picked through a hot link.
     /// </summary>
-    public class MassEmployeeScapVM : AbstractMassEmployeeEditVM<HotLinkEditInfo>
+    public class MassEmployeeDeactivateVM : AbstractMassEmployeeEditVM<HotLinkEditInfo>
     {
         protected override string UpdateTypeLabel { get; } = GUIStrings.Deactivate;
 
-        public MassEmployeeScapVM(HotLinkEditInfo editRequest, IDisplayManagerInfo info) : base(editRequest, info) { }
+        public MassEmployeeDeactivateVM(HotLinkEditInfo editRequest, IDisplayManagerInfo info) : base(editRequest, info) { }
 
         protected override List<IMassEditItem> MassEditItemsGetter(DbConnection dbConnection)
         {
